@@ -42,10 +42,10 @@ internal unsafe partial class Module1
     internal static uint __exit_list_size_app_domain;
 
     [FixedAddressValueType]
-    internal static delegate*<void>* __onexitbegin_app_domain;
+    internal static void* __onexitbegin_app_domain;
 
     [FixedAddressValueType]
-    internal static delegate*<void>* __onexitend_app_domain;
+    internal static void* __onexitend_app_domain;
 
     [FixedAddressValueType]
     internal static void* defaultDomainHandle;
@@ -56,67 +56,76 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _getFiberPtrId();
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern void _amsg_exit(int p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern void __security_init_cookie();
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern void Sleep(uint p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
-    public static extern void ThrowModuleLoadException(string p0, Exception p1);
+    public static void ThrowModuleLoadException(string p0, Exception p1)
+    {
+        throw new FileLoadException(p0, p1);
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
-    public static extern void ThrowModuleLoadException(string p0);
+    public static void ThrowModuleLoadException(string p0)
+    {
+        throw new FileLoadException(p0);
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern void ThrowModuleInitializationError();
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
-    public static extern void ThrowNestedModuleLoadException(Exception p0, Exception p1);
+    public static void ThrowNestedModuleLoadException(Exception p0, Exception p1)
+    {
+        throw new FileLoadException("The C++ module failed to load, and then failed to clean up: " + p1?.Message, p0);
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
-    public static extern void RegisterDomainUnloadHandler(EventHandler p0);
+    public static void RegisterDomainUnloadHandler(EventHandler p0)
+    {
+        AppDomain.CurrentDomain.DomainUnload += p0;
+        AppDomain.CurrentDomain.ProcessExit += p0;
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_cexit", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern void _cexit();
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern void terminate();
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe ErrorObject* ConstructError(ErrorObject* p0, ErrorObject* p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void DestroyError(ErrorObject* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "malloc", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* @new(uint p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "free", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void delete(void* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void DeleteArray(void* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe exception* ConstructException(exception* p0, exception* p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void DestroyException(exception* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_encode_pointer", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encode_pointer(void* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_decode_pointer", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _decode_pointer(void* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encoded_null();
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -149,7 +158,7 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe s_QSR_HWVFrame* AllocateVideoFrame(DaldelorCamera* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe sbyte* GetExceptionMessage(exception* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -186,19 +195,19 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern unsafe bool DecodeSequenceParameterSet(byte* p0, uint p1, s_SequenceParameterSet* p2);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern int __CxxQueryExceptionSize();
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxDetectRethrow(void* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -231,19 +240,19 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void OnCameraReply11(DaldelorCamera* p0, e_QSR_RESULT p1, uint p2);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("kernel32", CallingConvention = CallingConvention.StdCall, EntryPoint = "SetEvent", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern unsafe int SetEvent(void* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("kernel32", CallingConvention = CallingConvention.StdCall, EntryPoint = "WaitForSingleObject", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint WaitForSingleObject(void* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void OutputDebugMessageFunc(sbyte* p0, int p1, sbyte* p2, uint p3, sbyte* p4, s_DebugStream* p5, uint p6, void* p7, sbyte* p8);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("kernel32", CallingConvention = CallingConvention.StdCall, EntryPoint = "CloseHandle", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern unsafe int CloseHandle(void* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("kernel32", CallingConvention = CallingConvention.StdCall, EntryPoint = "CreateEventA", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* CreateEventA(_SECURITY_ATTRIBUTES* p0, int p1, int p2, sbyte* p3);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -255,10 +264,10 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern ulong QSR_GetTickCount();
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "memset", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* memset(void* p0, int p1, uint p2);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "memcpy", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* memcpy(void* p0, void* p1, uint p2);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -276,7 +285,7 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void SetPacketsFrameRate(DaldelorRtpPacketsHandler* p0, float p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern int _purecall();
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -294,7 +303,7 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint GetPacketTimestamp(DaldelorRTPPacket* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe int ResetEvent(void* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -318,7 +327,7 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void SetPacketsHandler(DaldelorRTSPClient* p0, IDaldelorRtpPacketsHandler* p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("msvcr90", CallingConvention = CallingConvention.Cdecl, EntryPoint = "strcpy_s", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern unsafe int strcpy_s(sbyte* p0, uint p1, sbyte* p2);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -342,10 +351,10 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe DaldelorRtpPacketsHandler* ConstructPacketsHandler(DaldelorRtpPacketsHandler* p0, s_DebugEntity* p1, [MarshalAs(UnmanagedType.U1)] bool p2, [MarshalAs(UnmanagedType.U1)] bool p3, e_QS_FrameFormat p4, [MarshalAs(UnmanagedType.U1)] bool p5, [MarshalAs(UnmanagedType.U1)] bool p6);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe int vsprintf_s(sbyte* p0, uint p1, sbyte* p2, sbyte* p3);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern void ExitThread(uint p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -357,7 +366,7 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void SetActivityState(DaldelorDevice* p0, e_QS_ActivityState p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe ErrorObject* ConstructError(ErrorObject* p0, sbyte* p1);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -528,10 +537,10 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void RemoveWaitObject(DaldelorHardware* p0, void* p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "abort", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern void _invalid_parameter_noinfo();
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -564,10 +573,10 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe DaldelorHardware* ConstructHardware(DaldelorHardware* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe exception* ConstructException(exception* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe exception* ConstructException(exception* p0, sbyte** p1);
 
     [return: MarshalAs(UnmanagedType.U1)]

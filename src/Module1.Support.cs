@@ -1,0 +1,198 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using std;
+using ModuleSupport;
+
+internal unsafe partial class Module1
+{
+    [FixedAddressValueType]
+    internal static uint __native_dllmain_reason = uint.MaxValue;
+
+    [FixedAddressValueType]
+    internal static uint __native_vcclrit_reason = uint.MaxValue;
+
+    [FixedAddressValueType]
+    internal static bool processInitCompleted;
+
+    [FixedAddressValueType]
+    internal static bool domainInitCompleted;
+
+    [FixedAddressValueType]
+    internal static bool crtStartupOwned;
+
+    [FixedAddressValueType]
+    internal static __enative_startup_state __native_startup_state;
+
+    [FixedAddressValueType]
+    internal static int moduleUsageCount;
+
+    [FixedAddressValueType]
+    internal static void* onExitListBegin;
+
+    [FixedAddressValueType]
+    internal static void* onExitListEnd;
+
+    [FixedAddressValueType]
+    internal static uint onExitListSize;
+
+    // The module's constructor: the first use of Module1 starts the module.
+    static Module1()
+    {
+        LanguageSupport languageSupport = default;
+        CreateStringRoot(&languageSupport);
+        try
+        {
+            InitializeModule(&languageSupport);
+        }
+        finally
+        {
+            DestroyStringRoot(&languageSupport);
+        }
+    }
+
+    internal unsafe static void InitializeModuleCore(LanguageSupport* handle)
+    {
+        InitializeDefaultDomain(handle);
+        SetStringRoot((StringRoot*)handle, "The C++ module failed to load during vtable initialization.\n");
+        vtablesState = Progress.State.Started;
+        vtablesState = Progress.State.Completed;
+        SetStringRoot((StringRoot*)handle, "The C++ module failed to load during native initialization.\n");
+        nativeState = Progress.State.Started;
+        if (ShouldInitializeModule() && IsNativeStartupSafe())
+        {
+            __native_startup_state = __enative_startup_state.initializing;
+            nativeInitialized = true;
+            __native_startup_state = __enative_startup_state.initialized;
+            crtStartupOwned = true;
+        }
+        nativeState = Progress.State.Completed;
+        SetStringRoot((StringRoot*)handle, "The C++ module failed to load during process initialization.\n");
+        perProcessState = Progress.State.Started;
+        if (!processInitCompleted)
+        {
+            _initatexit_m();
+            processInitCompleted = true;
+        }
+        perProcessState = Progress.State.Completed;
+        SetStringRoot((StringRoot*)handle, "The C++ module failed to load during appdomain initialization.\n");
+        perAppDomainState = Progress.State.Started;
+        _initatexit_app_domain();
+        domainInitCompleted = true;
+        perAppDomainState = Progress.State.Completed;
+        InitializeUnloadHandler(handle);
+        moduleInitialized = 1;
+    }
+
+    internal static void InitializeDefaultDomainCore()
+    {
+        AddDefaultDomainReference();
+    }
+
+    // A module started by the loader attaches for the process; one started through the vcclrit
+    // entry attaches for an appdomain.
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInitializedForProcessAttach()
+    {
+        return __native_vcclrit_reason == uint.MaxValue;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInitializedForDomainAttach()
+    {
+        return __native_vcclrit_reason != uint.MaxValue;
+    }
+
+    internal static void _app_exit_callback()
+    {
+        if (__onexitbegin_app_domain != null)
+        {
+            RunExitList(__onexitbegin_app_domain, __onexitend_app_domain);
+            __onexitbegin_app_domain = null;
+            __onexitend_app_domain = null;
+            __exit_list_size_app_domain = 0;
+        }
+    }
+
+    internal static void _exit_callback()
+    {
+        if (onExitListBegin != null)
+        {
+            RunExitList(onExitListBegin, onExitListEnd);
+            onExitListBegin = null;
+            onExitListEnd = null;
+            onExitListSize = 0;
+        }
+    }
+
+    // Runs an exit list's functions from the last registered to the first, frees the list and drops
+    // the default-domain reference that _initatexit_m or _initatexit_app_domain took for it. The
+    // list is typed void** here: Mono's JIT stops at a pointer to a function pointer.
+    internal unsafe static void RunExitList(void* begin, void* end)
+    {
+        void** first = (void**)_decode_pointer(begin);
+        void** last = (void**)_decode_pointer(end);
+        while (--last >= first)
+        {
+            delegate*<void> function = (delegate*<void>)_decode_pointer(*last);
+            if (function != null)
+            {
+                function();
+            }
+        }
+        Marshal.FreeHGlobal((IntPtr)first);
+        RemoveDefaultDomainReference();
+    }
+
+    internal unsafe static void ReleaseModule()
+    {
+        OnProcessExit(null);
+        RemoveDefaultDomainReference();
+    }
+
+    internal static object GetDefaultDomain()
+    {
+        ValueType handle = GetDefaultDomainHandle();
+        return handle == null ? null : ((GCHandle)handle).Target;
+    }
+
+    internal unsafe static void StoreDefaultDomain(object value)
+    {
+        defaultDomainHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+    }
+
+    internal unsafe static void ReleaseDefaultDomainHandle()
+    {
+        if (defaultDomainHandle != null)
+        {
+            ((GCHandle)GetDefaultDomainHandle()).Free();
+            defaultDomainHandle = null;
+        }
+    }
+
+    internal unsafe static _Container_base_aux* GetIteratorContainer(_Iterator_base_aux* x)
+    {
+        return GetContainer(*(_Aux_cont**)x);
+    }
+
+    internal unsafe static DeviceListValue._Node* AllocateNodes(uint _Count, int P_1)
+    {
+        return (DeviceListValue._Node*)@new(_Count * (uint)sizeof(DeviceListValue._Node));
+    }
+
+    internal unsafe static void CloseCameraCore(DaldelorGarnelioCamera* pCamera)
+    {
+        ((int*)pCamera)[161] = 0;
+    }
+
+    internal unsafe static void ReleaseCameraCore(DaldelorGarnelioCamera* pCamera)
+    {
+        DestroyCamera((DaldelorCamera*)pCamera);
+        delete(pCamera);
+    }
+
+    internal unsafe static void ReleaseH264CameraCore(DaldelorGarnelioH264Camera* pCamera)
+    {
+        ReleaseCameraCore((DaldelorGarnelioCamera*)pCamera);
+    }
+}
