@@ -170,6 +170,23 @@ internal unsafe partial class Module1
         }
     }
 
+    // The address may carry ":port"; the read timeout is in milliseconds and must be above 0.
+    internal unsafe static DaldelorGarnelioHttpClient* ConstructHttpClient(DaldelorGarnelioHttpClient* first, sbyte* szAddress, sbyte* szUser, sbyte* szPassword, uint nReadTimeout)
+    {
+        memset(first, 0, (uint)sizeof(DaldelorGarnelioHttpClient));
+        strcpy_s(first->Address, 16u, szAddress);
+        strcpy_s(first->User, 256u, szUser);
+        strcpy_s(first->Password, 256u, szPassword);
+        first->ReadTimeout = (int)nReadTimeout;
+        AllocWebRequestRoot((WebRequestRoot*)((byte*)first + 1560), null);
+        return first;
+    }
+
+    internal unsafe static void DestroyHttpClient(DaldelorGarnelioHttpClient* pClient)
+    {
+        FreeWebRequestRoot((WebRequestRoot*)((byte*)pClient + 1560));
+    }
+
     internal unsafe static _Container_base_aux* GetIteratorContainer(_Iterator_base_aux* x)
     {
         return GetContainer(*(_Aux_cont**)x);

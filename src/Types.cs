@@ -89,7 +89,6 @@ internal unsafe struct DaldelorGarnelioHttpClient
     [FieldOffset(20)] internal fixed sbyte User[256];
     [FieldOffset(276)] internal fixed sbyte Password[256];
     [FieldOffset(532)] internal int ReadTimeout;
-    [FieldOffset(536)] internal fixed sbyte ErrorText[1024];
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 764)]
