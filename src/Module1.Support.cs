@@ -197,6 +197,33 @@ internal unsafe partial class Module1
         return (DeviceListValue._Node*)@new(_Count * (uint)sizeof(DeviceListValue._Node));
     }
 
+    // Reads the camera's model into the hardware, and makes one camera for each of its sensors,
+    // numbered from 1.
+    internal unsafe static void ConstructCameras(DaldelorBravoDex* pHardware, DaldelorGarnelioHttpClient* pClient)
+    {
+        pHardware->Model = (int)GetModel(pClient);
+        for (uint num = 1u; num <= GetSensorCount(pHardware); num++)
+        {
+            ConstructGarnelioCamera(pHardware, num, pClient);
+        }
+    }
+
+    // The host records the camera as the hardware's device nNumber; ReleaseCamera undoes this.
+    internal unsafe static DaldelorGarnelioCamera* ConstructGarnelioCamera(DaldelorBravoDex* pHardware, uint nNumber, DaldelorGarnelioHttpClient* pClient)
+    {
+        DaldelorGarnelioCamera* pCamera = (DaldelorGarnelioCamera*)@new((uint)sizeof(DaldelorGarnelioCamera));
+        memset(pCamera, 0, (uint)sizeof(DaldelorGarnelioCamera));
+        ConstructCamera((DaldelorCamera*)pCamera, (DaldelorHardware*)pHardware, default(e_QS_ActivityState), nNumber, null, (s_DebugEntity*)((byte*)pHardware + 1160 + (nNumber - 1) * 28));
+        pCamera->Model = (int)GetModel(pClient);
+        pCamera->ImageWidth = (int)GetImageWidth(pClient);
+        pCamera->ImageHeight = (int)GetImageHeight(pClient);
+        SetRotated(pCamera, IsRotated(pClient));
+        // Image windows are aligned to the 16 by 16 pixel blocks of the coded picture.
+        pCamera->BlockWidth = 16;
+        pCamera->BlockHeight = 16;
+        return pCamera;
+    }
+
     internal unsafe static void CloseCameraCore(DaldelorGarnelioCamera* pCamera)
     {
         ((int*)pCamera)[161] = 0;

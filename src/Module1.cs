@@ -167,7 +167,7 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void SetCameraRegions(DaldelorCamera* p0, s_QS_WinRect* p1, s_QS_WinRect* p2);
 
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), DllImport("qsr"), SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint GetDeviceNumber(DaldelorDevice* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -255,13 +255,13 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), DllImport("kernel32", CallingConvention = CallingConvention.StdCall, EntryPoint = "CreateEventA", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* CreateEventA(_SECURITY_ATTRIBUTES* p0, int p1, int p2, sbyte* p3);
 
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), DllImport("qsr"), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void DestroyCamera(DaldelorCamera* p0);
 
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), DllImport("qsr"), SuppressUnmanagedCodeSecurity]
     public static extern unsafe DaldelorCamera* ConstructCamera(DaldelorCamera* p0, DaldelorHardware* p1, e_QS_ActivityState p2, uint p3, sbyte* p4, s_DebugEntity* p5);
 
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), DllImport("qsr"), SuppressUnmanagedCodeSecurity]
     public static extern ulong QSR_GetTickCount();
 
     [MethodImpl(MethodImplOptions.Unmanaged), DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "memset", ExactSpelling = false, SetLastError = true), SuppressUnmanagedCodeSecurity]
@@ -546,7 +546,7 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void SetHardwareTime(DaldelorHardware* p0, s_QS_Time* p1);
 
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), DllImport("qsr"), SuppressUnmanagedCodeSecurity]
     public static extern unsafe DaldelorCamera* FindCamera(DaldelorHardware* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -558,7 +558,7 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
     public static extern unsafe sbyte* GetDeviceName(DaldelorDevice* p0);
 
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), DllImport("qsr"), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void TerminateDebugEntity(s_DebugEntity* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
