@@ -187,6 +187,52 @@ internal unsafe partial class Module1
         FreeWebRequestRoot((WebRequestRoot*)((byte*)pClient + 1560));
     }
 
+    // The holder keeps its list at +4 and the list's lock, an event that is signalled while the list
+    // is free, at +32.
+    internal unsafe static DeviceListHolder* ConstructDeviceListHolder(DeviceListHolder* first)
+    {
+        memset(first, 0, (uint)sizeof(DeviceListHolder));
+        DeviceList* list = (DeviceList*)((byte*)first + 4);
+        _Aux_cont* proxy = (_Aux_cont*)@new((uint)sizeof(void*));
+        *(DeviceList**)proxy = list;
+        *(_Aux_cont**)list = proxy;
+        DeviceListValue._Node* head = AllocateNode((NodeAllocator*)((byte*)list + 8), 1u);
+        ConstructNodePointer(null, NextNode(head), &head);
+        ConstructNodePointer(null, PreviousNode(head), &head);
+        ((DeviceListValue._Node**)list)[5] = head;
+        *(int*)((byte*)list + 24) = 0;
+        *(void**)((byte*)first + 32) = CreateEventA(null, 0, 1, null);
+        return first;
+    }
+
+    // Adds the device at the list's end.
+    internal unsafe static void InsertDevice(DeviceList* this_, DaldelorDevice* pDevice)
+    {
+        int size = *(int*)((byte*)this_ + 24);
+        if (MaxSize(this_) - 1u <= (uint)size)
+        {
+            throw new InvalidOperationException("The device list is too long.");
+        }
+        DeviceListValue._Node* head = ((DeviceListValue._Node**)this_)[5];
+        DeviceListValue._Node* last = *PreviousNode(head);
+        DeviceListValue._Node* node = AllocateNode((NodeAllocator*)((byte*)this_ + 8), 1u);
+        ConstructNodePointer(null, NextNode(node), &head);
+        ConstructNodePointer(null, PreviousNode(node), &last);
+        ConstructValue((DeviceAllocator*)((byte*)this_ + 16), NodeValue(node), &pDevice);
+        *(int*)((byte*)this_ + 24) = size + 1;
+        *PreviousNode(head) = node;
+        *NextNode(last) = node;
+    }
+
+    internal unsafe static void DestroyDeviceListHolder(DeviceListHolder* pHolder)
+    {
+        DeviceList* list = (DeviceList*)((byte*)pHolder + 4);
+        Clear(list);
+        DeallocateNode((NodeAllocator*)((byte*)list + 8), ((DeviceListValue._Node**)list)[5], 1u);
+        delete(*(_Aux_cont**)list);
+        CloseHandle(*(void**)((byte*)pHolder + 32));
+    }
+
     internal unsafe static _Container_base_aux* GetIteratorContainer(_Iterator_base_aux* x)
     {
         return GetContainer(*(_Aux_cont**)x);

@@ -2031,26 +2031,26 @@ internal unsafe partial class Module1
 
     internal unsafe static _Iterator_base_aux* ResetIterator(_Iterator_base_aux* x)
     {
-        ((int*)x)[0] = 0;
+        ((void**)x)[0] = null;
         return x;
     }
 
     internal unsafe static void AttachIterator(_Iterator_base_aux* x, _Container_base_aux* _Pcont)
     {
-        ((int*)x)[0] = ((int*)_Pcont)[0];
+        ((void**)x)[0] = ((void**)_Pcont)[0];
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool SameContainer(_Iterator_base_aux* x, _Iterator_base_aux* _Other)
     {
-        int result = (((int*)x)[0] == ((int*)_Other)[0]) ? 1 : 0;
+        int result = (((void**)x)[0] == ((void**)_Other)[0]) ? 1 : 0;
         return (byte)result != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool HasContainer(_Iterator_base_aux* x)
     {
-        int result = (((int*)x)[0] != 0) ? 1 : 0;
+        int result = (((void**)x)[0] != null) ? 1 : 0;
         return (byte)result != 0;
     }
 
@@ -2252,7 +2252,7 @@ internal unsafe partial class Module1
     internal unsafe static DeviceList.ConstIterator* InitConstIterator(DeviceList.ConstIterator* first)
     {
         InitListIteratorBase((ListIteratorBase*)first);
-        ((int*)first)[1] = 0;
+        ((void**)first)[1] = null;
         return first;
     }
 
@@ -2262,7 +2262,7 @@ internal unsafe partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        if (((int*)this_)[1] == ((int*)GetIteratorContainer((_Iterator_base_aux*)this_))[5])
+        if (((void**)this_)[1] == ((void**)GetIteratorContainer((_Iterator_base_aux*)this_))[5])
         {
             _invalid_parameter_noinfo();
         }
@@ -2277,7 +2277,7 @@ internal unsafe partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        int result = (((int*)this_)[1] == ((int*)_Right)[1]) ? 1 : 0;
+        int result = (((void**)this_)[1] == ((void**)_Right)[1]) ? 1 : 0;
         return (byte)result != 0;
     }
 
@@ -2295,13 +2295,13 @@ internal unsafe partial class Module1
 
     internal unsafe static DeviceListValue._Node** PreviousNode(DeviceListValue._Node* _Pnode)
     {
-        DeviceListValue._Node** result = (DeviceListValue._Node**)((byte*)_Pnode + 4);
+        DeviceListValue._Node** result = (DeviceListValue._Node**)((byte*)_Pnode + sizeof(void*));
         return result;
     }
 
     internal unsafe static DaldelorDevice** NodeValue(DeviceListValue._Node* _Pnode)
     {
-        DaldelorDevice** result = (DaldelorDevice**)((byte*)_Pnode + 8);
+        DaldelorDevice** result = (DaldelorDevice**)((byte*)_Pnode + 2 * sizeof(void*));
         return result;
     }
 
@@ -2333,7 +2333,7 @@ internal unsafe partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        if (((int*)this_)[1] == ((int*)GetIteratorContainer((_Iterator_base_aux*)this_))[5])
+        if (((void**)this_)[1] == ((void**)GetIteratorContainer((_Iterator_base_aux*)this_))[5])
         {
             _invalid_parameter_noinfo();
         }
