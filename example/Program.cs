@@ -42,11 +42,13 @@ internal static unsafe class Program
         Console.WriteLine(Module1.GetStreamSdp(client).TrimEnd());
 
         s_QS_PictureSettings picture = new s_QS_PictureSettings { Brightness = 60, Saturation = 10, Sharpness = -20 };
-        Module1.SetBrightness(client, Module1.NormalizeBrightness(&picture, false));
-        Module1.SetSaturation(client, Module1.NormalizeSaturation(&picture, false));
-        Module1.SetSharpness(client, Module1.NormalizeSharpness(&picture, false));
-        Console.WriteLine("picture: brightness {0}, saturation {1}, sharpness {2}", Module1.NormalizeBrightness(&picture, false),
-            Module1.NormalizeSaturation(&picture, false), Module1.NormalizeSharpness(&picture, false));
+        int brightness = Module1.NormalizeBrightness(&picture, false);
+        int saturation = Module1.NormalizeSaturation(&picture, false);
+        int sharpness = Module1.NormalizeSharpness(&picture, false);
+        Module1.SetBrightness(client, brightness);
+        Module1.SetSaturation(client, saturation);
+        Module1.SetSharpness(client, sharpness);
+        Console.WriteLine("picture: brightness {0}, saturation {1}, sharpness {2}", brightness, saturation, sharpness);
 
         DaldelorBravoDex hardware = default;
         Module1.ConstructCameras(&hardware, client);

@@ -244,7 +244,7 @@ internal unsafe partial class Module1
     }
 
     // Reads the camera's model into the hardware, and makes one camera for each of its sensors,
-    // numbered from 1.
+    // numbered from 1, each taking that model.
     internal unsafe static void ConstructCameras(DaldelorBravoDex* pHardware, DaldelorGarnelioHttpClient* pClient)
     {
         pHardware->Model = (int)GetModel(pClient);
@@ -259,8 +259,8 @@ internal unsafe partial class Module1
     {
         DaldelorGarnelioCamera* pCamera = (DaldelorGarnelioCamera*)@new((uint)sizeof(DaldelorGarnelioCamera));
         memset(pCamera, 0, (uint)sizeof(DaldelorGarnelioCamera));
-        ConstructCamera((DaldelorCamera*)pCamera, (DaldelorHardware*)pHardware, default(e_QS_ActivityState), nNumber, null, (s_DebugEntity*)((byte*)pHardware + 1160 + (nNumber - 1) * 28));
-        pCamera->Model = (int)GetModel(pClient);
+        ConstructCamera((DaldelorCamera*)pCamera, (DaldelorHardware*)pHardware, default(e_QS_ActivityState), nNumber, null, (s_DebugEntity*)(pHardware->DebugEntities + (nNumber - 1) * 28));
+        pCamera->Model = pHardware->Model;
         pCamera->ImageWidth = (int)GetImageWidth(pClient);
         pCamera->ImageHeight = (int)GetImageHeight(pClient);
         SetRotated(pCamera, IsRotated(pClient));

@@ -114,8 +114,6 @@ internal struct DaldelorGarnelioH264Camera
 [StructLayout(LayoutKind.Explicit, Size = 1292)]
 internal unsafe struct DaldelorBravoDex
 {
-    [FieldOffset(288)] internal fixed sbyte UserName[256];
-    [FieldOffset(544)] internal fixed sbyte Password[256];
     [FieldOffset(1160)] internal fixed byte DebugEntities[4 * 28];
     [FieldOffset(1288)] internal int Model;
 }
