@@ -68,6 +68,7 @@ public class DaldelorGarnelioClient : System.IDisposable {
     }
 
     private void bag() {
+        this.Terminate();
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]

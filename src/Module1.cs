@@ -1160,7 +1160,7 @@ internal unsafe partial class Module1
     internal unsafe static int NormalizeBrightness(s_QS_PictureSettings* pPictureSettings, [MarshalAs(UnmanagedType.U1)] bool bNormalaizeForPanoramic)
     {
         int value = *(int*)((byte*)pPictureSettings + 4);
-        return (value <= 50) ? ((value < -50) ? (-49) : value) : 49;
+        return (value <= 49) ? ((value < -49) ? (-49) : value) : 49;
     }
 
     internal unsafe static int NormalizeSharpness(s_QS_PictureSettings* pPictureSettings, [MarshalAs(UnmanagedType.U1)] bool bNormalaizeForPanoramic)
@@ -1536,7 +1536,15 @@ internal unsafe partial class Module1
                 text = string.Concat(text, sModel[num]);
             }
         }
-        return Convert.ToUInt32(text);
+        try
+        {
+            return Convert.ToUInt32(text);
+        }
+        catch (Exception ex)
+        {
+            SetErrorText(pClient, ex.Message);
+            return 0u;
+        }
     }
 
     internal unsafe static uint GetFirmwareVersion(DaldelorGarnelioHttpClient* pClient)
@@ -1887,6 +1895,7 @@ internal unsafe partial class Module1
         {
             SetWebRequestRoot(requestRoot, null);
             SetErrorText(pClient, ex.Message);
+            (ex as WebException)?.Response?.Close();
             (httpWebRequest as IDisposable)?.Dispose();
             return e_QSR_RESULT.e_QSR_RESULT_FunctionFailed;
         }
