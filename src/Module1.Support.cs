@@ -272,7 +272,7 @@ internal unsafe partial class Module1
 
     internal unsafe static void CloseCameraCore(DaldelorGarnelioCamera* pCamera)
     {
-        ((int*)pCamera)[161] = 0;
+        pCamera->ActiveSession = 0;
     }
 
     internal unsafe static void ReleaseCameraCore(DaldelorGarnelioCamera* pCamera)
