@@ -67,7 +67,7 @@ public class DaldelorGarnelioClient : System.IDisposable {
         this.m_aBuffer = new byte[this.m_nCapacity];
     }
 
-    private void bag() {
+    private void Destroy() {
         this.Terminate();
     }
 
@@ -86,9 +86,9 @@ public class DaldelorGarnelioClient : System.IDisposable {
     }
 
     protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
-        // Only the disposing path calls bag. The false path does nothing.
+        // Only the disposing path calls Destroy. The false path does nothing.
         if (disposing) {
-            this.bag();
+            this.Destroy();
         }
     }
 
