@@ -238,7 +238,7 @@ internal unsafe partial class Module1
         return GetContainer(*(_Aux_cont**)x);
     }
 
-    internal unsafe static DeviceListValue._Node* AllocateNodes(uint _Count, int P_1)
+    internal unsafe static DeviceListValue._Node* AllocateNodes(uint _Count, int _Hint)
     {
         return (DeviceListValue._Node*)@new(_Count * (uint)sizeof(DeviceListValue._Node));
     }

@@ -755,15 +755,15 @@ internal unsafe partial class Module1
         }
     }
 
-    internal unsafe static LanguageSupport* CreateStringRoot(LanguageSupport* pNewHandle_Mutable)
+    internal unsafe static LanguageSupport* CreateStringRoot(LanguageSupport* pNewHandle)
     {
-        AllocStringRoot((StringRoot*)pNewHandle_Mutable);
-        return pNewHandle_Mutable;
+        AllocStringRoot((StringRoot*)pNewHandle);
+        return pNewHandle;
     }
 
-    internal unsafe static void DestroyStringRoot(LanguageSupport* pOldHandle_Invalid)
+    internal unsafe static void DestroyStringRoot(LanguageSupport* pOldHandle)
     {
-        FreeStringRoot((StringRoot*)pOldHandle_Invalid);
+        FreeStringRoot((StringRoot*)pOldHandle);
     }
 
     [DebuggerStepThrough]
@@ -905,49 +905,49 @@ internal unsafe partial class Module1
         return (e_QS_FrameFormat)((int*)pHardware)[6];
     }
 
-    internal unsafe static e_QSR_RESULT StopCameraOperation(DaldelorGarnelioCamera* P_0, uint nContextID)
+    internal unsafe static e_QSR_RESULT StopCameraOperation(DaldelorGarnelioCamera* pCamera, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT StartCameraDirectDisplayToSurface(DaldelorGarnelioCamera* P_0, s_QSR_DirectDisplayRequest* pRequest, uint SurfaceAddress, uint nContextID)
+    internal unsafe static e_QSR_RESULT StartCameraDirectDisplayToSurface(DaldelorGarnelioCamera* pCamera, s_QSR_DirectDisplayRequest* pRequest, uint SurfaceAddress, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT StartCameraDirectDisplay(DaldelorGarnelioCamera* P_0, s_QSR_DirectDisplayRequest* pRequest, uint nContextID)
+    internal unsafe static e_QSR_RESULT StartCameraDirectDisplay(DaldelorGarnelioCamera* pCamera, s_QSR_DirectDisplayRequest* pRequest, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT SetSensitivity(DaldelorGarnelioCamera* P_0, s_QSR_Sensitivity* pSensitivity, uint nContextID)
+    internal unsafe static e_QSR_RESULT SetSensitivity(DaldelorGarnelioCamera* pCamera, s_QSR_Sensitivity* pSensitivity, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT SetDurationSeconds(DaldelorGarnelioCamera* P_0, int nSeconds, uint nContextID)
+    internal unsafe static e_QSR_RESULT SetDurationSeconds(DaldelorGarnelioCamera* pCamera, int nSeconds, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT ActivateAlarm(DaldelorGarnelioCamera* P_0, e_QS_AlarmType eAlarmType, int bActivate, uint nContextID)
+    internal unsafe static e_QSR_RESULT ActivateAlarm(DaldelorGarnelioCamera* pCamera, e_QS_AlarmType eAlarmType, int bActivate, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT SetBlockmap(DaldelorGarnelioCamera* P_0, byte* aBlockmap, uint nBMSize, uint nMinimumNumberOfBlocks, int nSensitivityPercent, e_QSD_BlockmapType eBMType, uint nContextID)
+    internal unsafe static e_QSR_RESULT SetBlockmap(DaldelorGarnelioCamera* pCamera, byte* aBlockmap, uint nBMSize, uint nMinimumNumberOfBlocks, int nSensitivityPercent, e_QSD_BlockmapType eBMType, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT RefreshCamera(DaldelorGarnelioCamera* P_0, uint nContextID)
+    internal unsafe static e_QSR_RESULT RefreshCamera(DaldelorGarnelioCamera* pCamera, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
@@ -1356,9 +1356,9 @@ internal unsafe partial class Module1
         CloseCameraCore(pCamera);
     }
 
-    internal unsafe static ClientRoot* AllocClientRoot(ClientRoot* first, DaldelorGarnelioClient pClient_Mutable)
+    internal unsafe static ClientRoot* AllocClientRoot(ClientRoot* first, DaldelorGarnelioClient client)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(pClient_Mutable);
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc(client);
         *(void**)first = intPtr.ToPointer();
         return first;
     }
@@ -1379,25 +1379,23 @@ internal unsafe partial class Module1
 
     internal unsafe static sbyte* GetUserNameBuffer(DaldelorHardware* pHardware)
     {
-        byte* P_ = (byte*)pHardware + 288;
-        return (sbyte*)P_;
+        return (sbyte*)pHardware + 288;
     }
 
     internal unsafe static sbyte* GetPasswordBuffer(DaldelorHardware* pHardware)
     {
-        byte* P_ = (byte*)pHardware + 544;
-        return (sbyte*)P_;
+        return (sbyte*)pHardware + 544;
     }
 
-    internal unsafe static void OnStartResult(DaldelorGarnelioH264Camera* P_0, e_QSR_RESULT eResult)
+    internal unsafe static void OnStartResult(DaldelorGarnelioH264Camera* pCamera, e_QSR_RESULT eResult)
     {
     }
 
-    internal unsafe static void OnStopResult(DaldelorGarnelioH264Camera* P_0, e_QSR_RESULT eResult)
+    internal unsafe static void OnStopResult(DaldelorGarnelioH264Camera* pCamera, e_QSR_RESULT eResult)
     {
     }
 
-    internal unsafe static void SetStopEvent(DaldelorGarnelioH264Camera* P_0, void* hEvent)
+    internal unsafe static void SetStopEvent(DaldelorGarnelioH264Camera* pCamera, void* hEvent)
     {
     }
 
@@ -1451,11 +1449,11 @@ internal unsafe partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static UdpClientRoot* SetUdpClientRoot(UdpClientRoot* first, UdpClient udpClient_Mutable)
+    internal unsafe static UdpClientRoot* SetUdpClientRoot(UdpClientRoot* first, UdpClient udpClient)
     {
         IntPtr intPtr = new IntPtr(((int*)first)[0]);
         GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = udpClient_Mutable;
+        gCHandle.Target = udpClient;
         return first;
     }
 
@@ -1484,11 +1482,11 @@ internal unsafe partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static AddressRoot* SetAddressRoot(AddressRoot* first, IPAddress iPAddress_Mutable)
+    internal unsafe static AddressRoot* SetAddressRoot(AddressRoot* first, IPAddress ipAddress)
     {
         IntPtr intPtr = new IntPtr(((int*)first)[0]);
         GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = iPAddress_Mutable;
+        gCHandle.Target = ipAddress;
         return first;
     }
 
@@ -1980,13 +1978,12 @@ internal unsafe partial class Module1
 
     internal unsafe static sbyte* GetErrorText(DaldelorGarnelioHttpClient* pClient)
     {
-        byte* P_ = (byte*)pClient + 536;
-        return (sbyte*)P_;
+        return (sbyte*)pClient + 536;
     }
 
-    internal unsafe static WebRequestRoot* AllocWebRequestRoot(WebRequestRoot* first, HttpWebRequest httpWebRequest_Mutable)
+    internal unsafe static WebRequestRoot* AllocWebRequestRoot(WebRequestRoot* first, HttpWebRequest httpWebRequest)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(httpWebRequest_Mutable);
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc(httpWebRequest);
         *(void**)first = intPtr.ToPointer();
         return first;
     }
@@ -2001,11 +1998,11 @@ internal unsafe partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static WebRequestRoot* SetWebRequestRoot(WebRequestRoot* first, HttpWebRequest httpWebRequest_Mutable)
+    internal unsafe static WebRequestRoot* SetWebRequestRoot(WebRequestRoot* first, HttpWebRequest httpWebRequest)
     {
         IntPtr intPtr = new IntPtr(((int*)first)[0]);
         GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = httpWebRequest_Mutable;
+        gCHandle.Target = httpWebRequest;
         return first;
     }
 
@@ -2022,12 +2019,12 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool CanHandleVideoRequest(DaldelorGarnelioPanoramicServer* P_0, s_QSR_VideoRequest* pVideoRequest)
+    internal unsafe static bool CanHandleVideoRequest(DaldelorGarnelioPanoramicServer* pServer, s_QSR_VideoRequest* pVideoRequest)
     {
         return true;
     }
 
-    internal unsafe static void* @new(uint P_0, void* _Where)
+    internal unsafe static void* @new(uint _Size, void* _Where)
     {
         void* result = _Where;
         return result;
@@ -2063,79 +2060,79 @@ internal unsafe partial class Module1
         return (byte)result != 0;
     }
 
-    internal unsafe static e_QSR_RESULT ResetCameraSettings(DaldelorBravoDex* P_0, uint nCameraNumber, uint nContextID)
+    internal unsafe static e_QSR_RESULT ResetCameraSettings(DaldelorBravoDex* pHardware, uint nCameraNumber, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT RestartCamera(DaldelorBravoDex* P_0, uint nCameraNumber, uint nContextID)
+    internal unsafe static e_QSR_RESULT RestartCamera(DaldelorBravoDex* pHardware, uint nCameraNumber, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT StartMicrophone(DaldelorBravoDex* P_0, uint nMicrophoneNumber, s_QSR_AudioRequest* pRequest, uint nContextID)
+    internal unsafe static e_QSR_RESULT StartMicrophone(DaldelorBravoDex* pHardware, uint nMicrophoneNumber, s_QSR_AudioRequest* pRequest, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT StopMicrophone(DaldelorBravoDex* P_0, uint nMicrophoneNumber, uint nContextID)
+    internal unsafe static e_QSR_RESULT StopMicrophone(DaldelorBravoDex* pHardware, uint nMicrophoneNumber, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT SetCameraSensitivity(DaldelorBravoDex* P_0, uint nCameraNumber, s_QSR_Sensitivity* pSensitivity, uint nContextID)
+    internal unsafe static e_QSR_RESULT SetCameraSensitivity(DaldelorBravoDex* pHardware, uint nCameraNumber, s_QSR_Sensitivity* pSensitivity, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT SetCameraDuration(DaldelorBravoDex* P_0, uint nCameraNumber, int nSeconds, uint nContextID)
+    internal unsafe static e_QSR_RESULT SetCameraDuration(DaldelorBravoDex* pHardware, uint nCameraNumber, int nSeconds, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT StartSensor(DaldelorBravoDex* P_0, uint nSensorNumber, int bStart, uint nContextID)
+    internal unsafe static e_QSR_RESULT StartSensor(DaldelorBravoDex* pHardware, uint nSensorNumber, int bStart, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT ActivateCameraAlarm(DaldelorBravoDex* P_0, uint nCameraNumber, e_QS_AlarmType eAlarmType, int bActivate, uint nContextID)
+    internal unsafe static e_QSR_RESULT ActivateCameraAlarm(DaldelorBravoDex* pHardware, uint nCameraNumber, e_QS_AlarmType eAlarmType, int bActivate, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT ChangeTime(DaldelorBravoDex* P_0, s_QS_Time* pNewTime, s_QS_Time* pTimeBeforeChange, uint nContextID)
+    internal unsafe static e_QSR_RESULT ChangeTime(DaldelorBravoDex* pHardware, s_QS_Time* pNewTime, s_QS_Time* pTimeBeforeChange, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT SetCameraBlockmap(DaldelorBravoDex* P_0, uint nCameraNumber, byte* aBlockmap, uint nBMSize, uint nMinimumNumberOfBlocks, int nSensitivityPercent, e_QSD_BlockmapType eBMType, uint nContextID)
+    internal unsafe static e_QSR_RESULT SetCameraBlockmap(DaldelorBravoDex* pHardware, uint nCameraNumber, byte* aBlockmap, uint nBMSize, uint nMinimumNumberOfBlocks, int nSensitivityPercent, e_QSD_BlockmapType eBMType, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT SetRelay(DaldelorBravoDex* P_0, uint nRelayNumber, e_QS_RelayAction eRelayAction, uint nMomentaryTime, uint nContextID)
+    internal unsafe static e_QSR_RESULT SetRelay(DaldelorBravoDex* pHardware, uint nRelayNumber, e_QS_RelayAction eRelayAction, uint nMomentaryTime, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT SetOutputMapping(DaldelorBravoDex* P_0, uint nNumOfOutputs, uint* aInputIDsForOutput, uint nContextID)
+    internal unsafe static e_QSR_RESULT SetOutputMapping(DaldelorBravoDex* pHardware, uint nNumOfOutputs, uint* aInputIDsForOutput, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
     }
 
-    internal unsafe static e_QSR_RESULT SetFpsDevices(DaldelorBravoDex* P_0, int bEnableFPS, uint nNumOfDevices, s_QS_FPSDevice* aFpsDevice, uint nContextID)
+    internal unsafe static e_QSR_RESULT SetFpsDevices(DaldelorBravoDex* pHardware, int bEnableFPS, uint nNumOfDevices, s_QS_FPSDevice* aFpsDevice, uint nContextID)
     {
         e_QSR_RESULT result = e_QSR_RESULT.e_QSR_RESULT_OperationIsValid;
         return result;
@@ -2146,24 +2143,24 @@ internal unsafe partial class Module1
         ((byte*)pCamera)[673] = (bRotated ? ((byte)1) : ((byte)0));
     }
 
-    internal unsafe static void TerminateSensorDebugEntities(DaldelorBravoDex* pCamera)
+    internal unsafe static void TerminateSensorDebugEntities(DaldelorBravoDex* pHardware)
     {
-        for (int num = 0; num < GetSensorCount(pCamera); num++)
+        for (int num = 0; num < GetSensorCount(pHardware); num++)
         {
-            TerminateDebugEntity((s_DebugEntity*)((byte*)pCamera + 1160 + num * 28));
+            TerminateDebugEntity((s_DebugEntity*)((byte*)pHardware + 1160 + num * 28));
         }
     }
 
-    internal unsafe static DaldelorCamera* GetCamera(DaldelorBravoDex* pCamera, uint nDeviceID)
+    internal unsafe static DaldelorCamera* GetCamera(DaldelorBravoDex* pHardware, uint nDeviceID)
     {
-        DaldelorCamera* result = FindCamera((DaldelorHardware*)pCamera, nDeviceID);
+        DaldelorCamera* result = FindCamera((DaldelorHardware*)pHardware, nDeviceID);
         return result;
     }
 
-    internal unsafe static int GetSensorCount(DaldelorBravoDex* pCamera)
+    internal unsafe static int GetSensorCount(DaldelorBravoDex* pHardware)
     {
         int result;
-        if (IsPanoramicModel((uint)((int*)pCamera)[322]))
+        if (IsPanoramicModel((uint)((int*)pHardware)[322]))
         {
             result = 4;
         }
@@ -2175,32 +2172,32 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ClearDevices(DeviceListHolder* last)
+    internal unsafe static bool ClearDevices(DeviceListHolder* pHolder)
     {
         bool result;
-        if (WaitForSingleObject(*(void**)((byte*)last + 32), 10000u) != 0)
+        if (WaitForSingleObject(*(void**)((byte*)pHolder + 32), 10000u) != 0)
         {
             result = false;
         }
         else
         {
-            Clear((DeviceList*)((byte*)last + 4));
-            SetEvent(*(void**)((byte*)last + 32));
+            Clear((DeviceList*)((byte*)pHolder + 4));
+            SetEvent(*(void**)((byte*)pHolder + 32));
             result = true;
         }
         return result;
     }
 
-    internal unsafe static DeviceList.Iterator* Begin(DeviceList* last, DeviceList.Iterator* _Ans)
+    internal unsafe static DeviceList.Iterator* Begin(DeviceList* this_, DeviceList.Iterator* _Ans)
     {
-        InitIterator(_Ans, *NextNode(((DeviceListValue._Node**)last)[5]), last);
+        InitIterator(_Ans, *NextNode(((DeviceListValue._Node**)this_)[5]), this_);
         DeviceList.Iterator* result = _Ans;
         return result;
     }
 
-    internal unsafe static DeviceList.Iterator* End(DeviceList* last, DeviceList.Iterator* _Ans)
+    internal unsafe static DeviceList.Iterator* End(DeviceList* this_, DeviceList.Iterator* _Ans)
     {
-        InitIterator(_Ans, ((DeviceListValue._Node**)last)[5], last);
+        InitIterator(_Ans, ((DeviceListValue._Node**)this_)[5], this_);
         DeviceList.Iterator* result = _Ans;
         return result;
     }
@@ -2211,9 +2208,9 @@ internal unsafe partial class Module1
         return first;
     }
 
-    internal unsafe static DaldelorDevice** Dereference(DeviceList.Iterator* pce_Mutable)
+    internal unsafe static DaldelorDevice** Dereference(DeviceList.Iterator* this_)
     {
-        DaldelorDevice** result = ConstDereference((DeviceList.ConstIterator*)pce_Mutable);
+        DaldelorDevice** result = ConstDereference((DeviceList.ConstIterator*)this_);
         return result;
     }
 
@@ -2252,10 +2249,10 @@ internal unsafe partial class Module1
         return first;
     }
 
-    internal unsafe static DeviceList.Iterator* Increment(DeviceList.Iterator* bce_Mutable)
+    internal unsafe static DeviceList.Iterator* Increment(DeviceList.Iterator* this_)
     {
-        IncrementConst((DeviceList.ConstIterator*)bce_Mutable);
-        return bce_Mutable;
+        IncrementConst((DeviceList.ConstIterator*)this_);
+        return this_;
     }
 
     internal unsafe static DeviceList.ConstIterator* InitConstIterator(DeviceList.ConstIterator* first)
@@ -2319,7 +2316,7 @@ internal unsafe partial class Module1
         delete(_Ptr);
     }
 
-    internal unsafe static void DestroyNode(NodeAllocator* P_0, DeviceListValue._Node* _Ptr)
+    internal unsafe static void DestroyNode(NodeAllocator* this_, DeviceListValue._Node* _Ptr)
     {
         DestroyNodeObject(_Ptr);
     }
@@ -2351,7 +2348,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal unsafe static void DestroyNodePointer(NodePointerAllocator* P_0, DeviceListValue._Node** _Ptr)
+    internal unsafe static void DestroyNodePointer(NodePointerAllocator* this_, DeviceListValue._Node** _Ptr)
     {
         DestroyNodePointerObject(_Ptr);
     }
@@ -2362,9 +2359,9 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal unsafe static uint MaxSize(DeviceList* P_0)
+    internal unsafe static uint MaxSize(DeviceList* this_)
     {
-        uint result = AllocatorMaxSize((DeviceAllocator*)((byte*)P_0 + 16));
+        uint result = AllocatorMaxSize((DeviceAllocator*)((byte*)this_ + 16));
         return result;
     }
 
@@ -2373,13 +2370,13 @@ internal unsafe partial class Module1
         ConstructDeviceSlot(_Ptr, _Val);
     }
 
-    internal unsafe static DeviceListValue._Node* AllocateNode(NodeAllocator* P_0, uint _Count)
+    internal unsafe static DeviceListValue._Node* AllocateNode(NodeAllocator* this_, uint _Count)
     {
         DeviceListValue._Node* result = AllocateNodes(_Count, 0);
         return result;
     }
 
-    internal unsafe static void ConstructNodePointer(NodePointerAllocator* P_0, DeviceListValue._Node** _Ptr, DeviceListValue._Node** _Val)
+    internal unsafe static void ConstructNodePointer(NodePointerAllocator* this_, DeviceListValue._Node** _Ptr, DeviceListValue._Node** _Val)
     {
         ConstructNodeSlot(_Ptr, _Val);
     }
