@@ -687,9 +687,9 @@ internal unsafe partial class Module1
     {
         if (moduleInitialized != 0 && Interlocked.Exchange(ref domainUnloadDone, 1) == 0)
         {
-            bool num = Interlocked.Decrement(ref moduleUsageCount) == 0;
+            bool lastUser = Interlocked.Decrement(ref moduleUsageCount) == 0;
             _app_exit_callback();
-            if (num)
+            if (lastUser)
             {
                 ReleaseModule();
             }
@@ -701,9 +701,9 @@ internal unsafe partial class Module1
     {
         try
         {
-            bool num = Interlocked.Decrement(ref moduleUsageCount) == 0;
+            bool lastUser = Interlocked.Decrement(ref moduleUsageCount) == 0;
             InvokeAppExitCallback();
-            if (num)
+            if (lastUser)
             {
                 ReleaseModule();
             }
@@ -721,7 +721,7 @@ internal unsafe partial class Module1
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success), DebuggerStepThrough]
     internal unsafe static void InitializeModule(LanguageSupport* handle)
     {
-        bool flag = false;
+        bool usageCounted = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
@@ -733,13 +733,13 @@ internal unsafe partial class Module1
             finally
             {
                 Interlocked.Increment(ref moduleUsageCount);
-                flag = true;
+                usageCounted = true;
             }
             InitializeModuleCore(handle);
         }
         catch (Exception ex)
         {
-            if (flag)
+            if (usageCounted)
             {
                 CleanupModule(handle, ex);
             }
@@ -747,7 +747,7 @@ internal unsafe partial class Module1
         }
         catch
         {
-            if (flag)
+            if (usageCounted)
             {
                 CleanupModule(handle, null);
             }
@@ -1840,11 +1840,9 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool HasCredentials(DaldelorGarnelioHttpClient* pClient)
     {
-        string text = null;
-        string text2 = null;
-        text = new string((sbyte*)&((byte*)pClient)[20]);
-        text2 = new string((sbyte*)&((byte*)pClient)[276]);
-        if (text != "" && text2 != "")
+        string user = new string((sbyte*)&((byte*)pClient)[20]);
+        string password = new string((sbyte*)&((byte*)pClient)[276]);
+        if (user != "" && password != "")
         {
             return true;
         }
@@ -1853,10 +1851,8 @@ internal unsafe partial class Module1
 
     internal unsafe static string GetAuthorizationHeader(DaldelorGarnelioHttpClient* pClient)
     {
-        string text = null;
-        string text2 = new string((sbyte*)&((byte*)pClient)[20]) + ":" + new string((sbyte*)&((byte*)pClient)[276]);
-        text = "Authorization: Basic " + Convert.ToBase64String(Encoding.Default.GetBytes(text2));
-        return text;
+        string credentials = new string((sbyte*)&((byte*)pClient)[20]) + ":" + new string((sbyte*)&((byte*)pClient)[276]);
+        return "Authorization: Basic " + Convert.ToBase64String(Encoding.Default.GetBytes(credentials));
     }
 
     internal unsafe static e_QSR_RESULT SendRequest(DaldelorGarnelioHttpClient* pClient, string strRequest, ref string strResponse, uint nTimeOut)
