@@ -602,16 +602,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool ShouldInitializeModule()
     {
-        int num;
-        if ((IsInitializedForProcessAttach() && !processInitCompleted) || (IsInitializedForDomainAttach() && !domainInitCompleted && (int)__native_startup_state == 0))
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-        return (byte)num != 0;
+        return (IsInitializedForProcessAttach() && !processInitCompleted) || (IsInitializedForDomainAttach() && !domainInitCompleted && __native_startup_state == __enative_startup_state.uninitialized);
     }
 
     internal static void ResetModuleInitialized()
@@ -814,16 +805,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool HasDefaultDomain()
     {
-        int num;
-        if (GetDefaultDomain() == null)
-        {
-            num = 0;
-        }
-        else
-        {
-            num = 1;
-        }
-        return (byte)num != 0;
+        return GetDefaultDomain() != null;
     }
 
     [DebuggerStepThrough]
@@ -1296,16 +1278,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool HasActiveSession(DaldelorGarnelioCamera* pCamera)
     {
-        int result;
-        if (((int*)pCamera)[161] == 0)
-        {
-            result = 0;
-        }
-        else
-        {
-            result = 1;
-        }
-        return (byte)result != 0;
+        return ((int*)pCamera)[161] != 0;
     }
 
     internal unsafe static void SetVideoRequest(DaldelorGarnelioCamera* pCamera, s_QSR_VideoRequest* pRequest)
@@ -1427,8 +1400,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IsStreamPending(DaldelorGarnelioH264Camera* pCamera)
     {
-        int result = (((int*)pCamera)[267] == 2 || (((int*)pCamera)[267] == 0 && ((byte*)pCamera)[1042] != 0)) ? 1 : 0;
-        return (byte)result != 0;
+        return ((int*)pCamera)[267] == 2 || (((int*)pCamera)[267] == 0 && ((byte*)pCamera)[1042] != 0);
     }
 
     [DebuggerStepThrough]
@@ -1695,16 +1667,7 @@ internal unsafe partial class Module1
         {
             return false;
         }
-        int result2;
-        if ((result & 0x40) != 0)
-        {
-            result2 = 1;
-        }
-        else
-        {
-            result2 = 0;
-        }
-        return (byte)result2 != 0;
+        return (result & 0x40) != 0;
     }
 
     internal unsafe static string GetStreamIp(DaldelorGarnelioHttpClient* pClient)
@@ -2045,15 +2008,13 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool SameContainer(_Iterator_base_aux* x, _Iterator_base_aux* _Other)
     {
-        int result = (((void**)x)[0] == ((void**)_Other)[0]) ? 1 : 0;
-        return (byte)result != 0;
+        return ((void**)x)[0] == ((void**)_Other)[0];
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool HasContainer(_Iterator_base_aux* x)
     {
-        int result = (((void**)x)[0] != null) ? 1 : 0;
-        return (byte)result != 0;
+        return ((void**)x)[0] != null;
     }
 
     internal unsafe static e_QSR_RESULT ResetCameraSettings(DaldelorBravoDex* pHardware, uint nCameraNumber, uint nContextID)
@@ -2213,8 +2174,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool NotEqual(DeviceList.ConstIterator* x, DeviceList.ConstIterator* _Right)
     {
-        int result = (!IteratorsEqual(x, _Right) ? 1 : 0);
-        return (byte)result != 0;
+        return !IteratorsEqual(x, _Right);
     }
 
     internal unsafe static DeviceListValue._Node** NextNode(DeviceListValue._Node* _Pnode)
@@ -2279,8 +2239,7 @@ internal unsafe partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        int result = (((void**)this_)[1] == ((void**)_Right)[1]) ? 1 : 0;
-        return (byte)result != 0;
+        return ((void**)this_)[1] == ((void**)_Right)[1];
     }
 
     internal unsafe static ListIteratorBase* InitListIteratorBase(ListIteratorBase* first)
