@@ -259,7 +259,7 @@ internal unsafe partial class Module1
     {
         DaldelorGarnelioCamera* pCamera = (DaldelorGarnelioCamera*)@new((uint)sizeof(DaldelorGarnelioCamera));
         memset(pCamera, 0, (uint)sizeof(DaldelorGarnelioCamera));
-        ConstructCamera((DaldelorCamera*)pCamera, (DaldelorHardware*)pHardware, default(e_QS_ActivityState), nNumber, null, (s_DebugEntity*)(pHardware->DebugEntities + (nNumber - 1) * 28));
+        ConstructCamera((DaldelorCamera*)pCamera, (DaldelorHardware*)pHardware, default(e_QS_ActivityState), nNumber, null, (s_DebugEntity*)(pHardware->DebugEntities + (nNumber - 1) * sizeof(s_DebugEntity)));
         pCamera->Model = pHardware->Model;
         pCamera->ImageWidth = (int)GetImageWidth(pClient);
         pCamera->ImageHeight = (int)GetImageHeight(pClient);

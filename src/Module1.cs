@@ -1283,12 +1283,12 @@ internal unsafe partial class Module1
 
     internal unsafe static void SetVideoRequest(DaldelorGarnelioCamera* pCamera, s_QSR_VideoRequest* pRequest)
     {
-        memcpy((byte*)pCamera + 312, (byte*)pRequest, 84u);
+        memcpy((byte*)pCamera + 312, pRequest, (uint)sizeof(s_QSR_VideoRequest));
     }
 
     internal unsafe static void GetVideoRequest(DaldelorGarnelioCamera* pCamera, s_QSR_VideoRequest* pRequest)
     {
-        memcpy(pRequest, (byte*)pCamera + 312, 84u);
+        memcpy(pRequest, (byte*)pCamera + 312, (uint)sizeof(s_QSR_VideoRequest));
     }
 
     internal unsafe static uint GetSensorNumber(DaldelorGarnelioCamera* pCamera)
@@ -2104,7 +2104,7 @@ internal unsafe partial class Module1
     {
         for (int num = 0; num < GetSensorCount(pHardware); num++)
         {
-            TerminateDebugEntity((s_DebugEntity*)((byte*)pHardware + 1160 + num * 28));
+            TerminateDebugEntity((s_DebugEntity*)((byte*)pHardware + 1160 + num * sizeof(s_DebugEntity)));
         }
     }
 
@@ -2353,7 +2353,7 @@ internal unsafe partial class Module1
 
     internal unsafe static int CopyName(NativeTypes.NameBuffer* _Dest, sbyte* _Source)
     {
-        int result = strcpy_s((sbyte*)_Dest, 256u, _Source);
+        int result = strcpy_s((sbyte*)_Dest, (uint)sizeof(NativeTypes.NameBuffer), _Source);
         return result;
     }
 
