@@ -248,9 +248,9 @@ internal unsafe partial class Module1
     internal unsafe static void ConstructCameras(DaldelorBravoDex* pHardware, DaldelorGarnelioHttpClient* pClient)
     {
         pHardware->Model = (int)GetModel(pClient);
-        for (uint num = 1u; num <= GetSensorCount(pHardware); num++)
+        for (uint nNumber = 1u; nNumber <= GetSensorCount(pHardware); nNumber++)
         {
-            ConstructGarnelioCamera(pHardware, num, pClient);
+            ConstructGarnelioCamera(pHardware, nNumber, pClient);
         }
     }
 
